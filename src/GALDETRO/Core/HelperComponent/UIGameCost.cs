@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace GALDETRO.Core.HelperComponent
+{
+    /// <summary>
+    /// A component with no members.
+    /// </summary>
+    public class UIGameCost : MonoBehaviour
+    {
+    }
+}

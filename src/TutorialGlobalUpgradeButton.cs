@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class TutorialGlobalUpgradeButton : TutorialUnit
+{
+    const string Key = "TutorialGlobalUpgradeButtonPassed";
+
+	protected override void SaveTutorialPassed()
+	{
+        PlayerPrefs.SetInt(Key, 1);
+    }
+
+	/// <summary>
+	/// Shown until passed, and only once the player has at least one star.
+	/// </summary>
+	protected override bool ShouldShowTutorial()
+	{
+        return PlayerPrefs.GetInt(Key, 0) == 0 && Middle.UserData.Instance.StarCount > 0;
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class UIScrollViewController : MonoBehaviour
+{
+    [SerializeField]
+    int xMin;
+    [SerializeField]
+    int xMax;
+
+    SpringPanel springPanel;
+
+	void Start ()
+    {
+        springPanel = GetComponent<SpringPanel>();
+	}
+	
+	/// <summary>
+	/// Clamps every frame, so any spring target stays within xMin..xMax.
+	/// </summary>
+	void Update ()
+    {
+        if(springPanel == null)
+        {
+            springPanel = GetComponent<SpringPanel>();
+        }
+        springPanel.target.x = Mathf.Clamp(springPanel.target.x, xMin, xMax);
+    }
+}
