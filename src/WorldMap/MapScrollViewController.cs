@@ -10,6 +10,11 @@ namespace WorldMap
 
         public MapButtonController[] listMapButton;
 
+        void Start()
+        {
+            ViewSmartMapPos();
+        }
+
         void ViewSmartMapPos()
         {
             float MapX = listMapButton[lastMapId].transform.position.x;

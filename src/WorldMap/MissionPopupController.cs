@@ -11,8 +11,6 @@ namespace WorldMap
         public override void Close()
         {
             base.Close();
-            // Close also calls BasicOpen, the same as Open does.
-            BasicOpen();
         }
     }
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Middle;
 using Gameplay;
+using Manager;
 using WorldMap;
 
 namespace WorldMap
@@ -9,6 +10,8 @@ namespace WorldMap
     {
         public static WorldMapManager Current;
         bool canLoadScene = true;
+        [SerializeField]
+        GameObject loading;
 
         /// <summary>
         /// Restores time scale and the unpaused state, which a paused gameplay scene may have left
@@ -54,6 +57,11 @@ namespace WorldMap
                 UserDataScriptableObject.Instance.GlobalUpgradeProgress.Data
                     .StarsSpent = -Singleton<TestConfig>.Instance.starsNumber;
             }
+        }
+
+        void HideLoading()
+        {
+            loading.SetActive(false);
         }
 
         public void EnterGame()

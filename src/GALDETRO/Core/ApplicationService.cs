@@ -1,0 +1,9 @@
+namespace GALDETRO.Core
+{
+    public class ApplicationService
+    {
+        public DailyQuestService DailyQuest { get; } = new DailyQuestService();
+
+        public QuestUpdater QuestUpdater { get; } = new QuestUpdater();
+    }
+}

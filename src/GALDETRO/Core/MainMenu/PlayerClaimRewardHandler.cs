@@ -1,0 +1,4 @@
+namespace GALDETRO.Core.MainMenu
+{
+    public delegate void PlayerClaimRewardHandler(IQuest quest, int idInListView);
+}
