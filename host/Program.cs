@@ -85,15 +85,16 @@ namespace Host
         }
 
         /// <summary>
-        /// NAME, or NAME#N for the N-th object of that name, in the order of the scene's tree; a click finds
-        /// only what is shown.
+        /// NAME, or NAME#N for the N-th shown object of that name, in the order of the scene's tree. A call
+        /// reaches a hidden object when none of that name is shown.
         /// </summary>
-        static GameObject Find(string name, bool shown)
+        static GameObject Find(string name, bool shownOnly)
         {
             string[] parts = name.Split('#');
             int index = parts.Length > 1 ? int.Parse(parts[1]) - 1 : 0;
-            GameObject found = Player.Roots.SelectMany(Tree)
-                .Where(o => o.name == parts[0] && (o.activeInHierarchy || !shown)).ElementAtOrDefault(index);
+            List<GameObject> named = Player.Roots.SelectMany(Tree).Where(o => o.name == parts[0]).ToList();
+            List<GameObject> shown = named.Where(o => o.activeInHierarchy).ToList();
+            GameObject found = (shown.Count > 0 || shownOnly ? shown : named).ElementAtOrDefault(index);
             if (found == null)
             {
                 throw new ArgumentException("no object " + name);

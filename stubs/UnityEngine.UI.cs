@@ -11,12 +11,12 @@ namespace UnityEngine.UI
 
     public class Slider : MonoBehaviour
     {
-        public float value;
+        public float value { get; set; }
     }
 
     public class InputField : MonoBehaviour
     {
-        public string text;
+        public string text { get; set; }
     }
 
     public class Toggle : MonoBehaviour

@@ -232,6 +232,34 @@ namespace Tests
         }
 
         /// <summary>
+        /// Select-map and select-towers show until passed; the global-upgrade ones only with a star. The build-tower
+        /// hint stays on map 1 until the first tower, and hides at once on another map.
+        /// </summary>
+        [Fact]
+        public void Tutorials()
+        {
+            GameRun run = OnMap("", "show");
+            Assert.Equal(new[] { "Bubble", "OkButton", "Map (1) @(-30, 0)" }, run.Under("TutorialSelectMap").Take(3));
+            Assert.Null(run.Line("TutorialGlobalUpgradeButton"));
+
+            run = OnMap("", "click OkButton", "show");
+            Assert.Null(run.Line("TutorialSelectMap"));
+            Assert.Equal("Map (1) @(-30, 0)", run.Under("Theme1")[1]);
+            Assert.Equal(1, run.Prefs["TutorialSelectMapPassed"]);
+
+            run = OnMap("TutorialSelectMapPassed=1\nMapStatus0=1", "click Map (1)", "click Map (1)", "wait 0.75", "show");
+            Assert.Null(run.Line("TutorialSelectMap"));
+            Assert.Equal(new[] { "Bubble", "OkButton", "GlobalUpgradeButton" }, run.Under("TutorialGlobalUpgradeButton"));
+            Assert.Equal(new[] { "Bubble", "OkButton", "Stars \"1/1\"" }, run.Under("TutorialGlobalUpgradeInstruction"));
+            Assert.Equal(new[] { "Bubble", "OkButton", "PlayButton" }, run.Under("TutorialSelectTowers"));
+
+            run = OnMap("", "click Map (1)", "click Map (1)", "wait 0.75", "click PlayButton", "show", "tower", "show");
+            Assert.EndsWith("> show\nBuildTowerHint\n> tower\n> show\n", run.Output);
+            run = OnMap("MapStatus0=1", "click Map (2)", "click Map (2)", "wait 0.75", "click PlayButton", "show");
+            Assert.EndsWith("load scene: gameplay\n> show\n", run.Output);
+        }
+
+        /// <summary>
         /// The screen spans -6.4..6.4 by -3.6..3.6; a line is 100 pixels a unit, plus 2, or 0 behind the marker.
         /// </summary>
         [Fact]
