@@ -66,7 +66,7 @@ namespace Host
                     Player.Step();
                     break;
                 case "key":
-                    Player.ReleaseKey(KeyCode.Escape);
+                    Player.ReleaseKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
                     break;
                 case "wait":
                     Player.Run(float.Parse(words[1], CultureInfo.InvariantCulture));

@@ -34,6 +34,7 @@ namespace Tests
             Prefs = File.ReadAllLines(file).Where(l => l.Contains('='))
                 .ToDictionary(l => l.Split('=')[0], l => int.Parse(l.Split('=')[1]));
             File.Delete(file);
+            Xunit.Assert.DoesNotContain("exception:", Output);
             List<string> lines = Output.Split('\n').ToList();
             shown = lines.Skip(lines.LastIndexOf("> show") + 1).TakeWhile(l => !l.StartsWith("> ")).ToList();
         }
