@@ -37,7 +37,7 @@ namespace UnityEngine
         /// <summary>
         /// The objects of the loaded scene, in the order they were made.
         /// </summary>
-        public static IEnumerable<GameObject> Objects
+        internal static IEnumerable<GameObject> Objects
         {
             get { return objects.Where(o => !o.destroyed).ToList(); }
         }
