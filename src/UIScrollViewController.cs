@@ -15,13 +15,18 @@ public class UIScrollViewController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Clamps every frame, so any spring target stays within xMin..xMax.
+	/// Clamps every frame, so any spring target stays within xMin..xMax. Before any spring motion
+	/// starts there is no spring, and nothing to clamp.
 	/// </summary>
 	void Update ()
     {
         if(springPanel == null)
         {
             springPanel = GetComponent<SpringPanel>();
+        }
+        if(springPanel == null)
+        {
+            return;
         }
         springPanel.target.x = Mathf.Clamp(springPanel.target.x, xMin, xMax);
     }

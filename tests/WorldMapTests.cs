@@ -220,8 +220,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// The view starts scrolled from map 1 (x 30) to the last map (x 0); each arrow press shifts the spring's
-        /// target by 5, kept within -8..30.
+        /// The view starts scrolled from map 1 (x 30) to the last map (x 0), with no spring; each arrow press shifts
+        /// the spring's target by 5, kept within -8..30.
         /// </summary>
         [Fact]
         public void MapScrolling()

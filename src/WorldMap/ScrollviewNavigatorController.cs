@@ -32,6 +32,12 @@ namespace WorldMap
             {
                 springPanel = uIScrollView.GetComponent<SpringPanel>();
             }
+            // No spring has started yet: one starts from where the view stands.
+            if (springPanel == null)
+            {
+                springPanel = uIScrollView.gameObject.AddComponent<SpringPanel>();
+                springPanel.target = uIScrollView.transform.localPosition;
+            }
             springPanel.GetComponent<SpringPanel>().target.x += movement.x;
             // Enabling the spring makes it animate toward the shifted target.
             springPanel.GetComponent<SpringPanel>().enabled = true;
