@@ -105,8 +105,15 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// On a destroyed object it throws, as Unity does.
+        /// </summary>
         public void SetActive(bool value)
         {
+            if (destroyed)
+            {
+                throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
+            }
             bool was = activeInHierarchy;
             active = value;
             Player.ActivationChanged(this, was);
@@ -466,6 +473,13 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip oneShot)
         {
             Console.WriteLine("sound: " + oneShot.name);
+        }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
         }
     }
 

@@ -140,6 +140,11 @@ namespace Tests
 
             run = new GameRun(DailyQuests + BonusClaimed, "click QuestsButton", "call QuestRow#1 ClaimReward", "click DailyQuestsPanelClose", "show");
             Assert.Empty(run.Under("QuestsButton"));
+
+            // Back on the start screen, the first screen's listener is gone with its scene.
+            run = new GameRun(DailyQuests + BonusClaimed, "click PlayButton", "click BackToStart",
+                "click QuestsButton", "call QuestRow#1 ClaimReward", "click DailyQuestsPanelClose", "show");
+            Assert.Empty(run.Under("QuestsButton"));
         }
 
         /// <summary>

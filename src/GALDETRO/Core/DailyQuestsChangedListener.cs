@@ -13,9 +13,12 @@ namespace GALDETRO.Core
 
         public void Awake()
         {
-            // Subscribed with no matching unsubscribe, so the service keeps a reference to this
-            // object.
             ApplicationEntry.Instance.Service.DailyQuest.QuestsChanged += DailyQuest_QuestsChanged;
+        }
+
+        private void OnDestroy()
+        {
+            ApplicationEntry.Instance.Service.DailyQuest.QuestsChanged -= DailyQuest_QuestsChanged;
         }
 
         private void DailyQuest_QuestsChanged()
