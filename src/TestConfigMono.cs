@@ -133,7 +133,8 @@ public class TestConfigMono : SingletonMonoBehaviour<TestConfigMono>
 
     /// <summary>
     /// Reads every control into the fields. The int cast truncates slider values, so 5.9 becomes 5.
-    /// desktopInput has no control and keeps its loaded value.
+    /// An empty or non-numeric gem or star field reads as 0. desktopInput has no control and keeps its
+    /// loaded value.
     /// </summary>
     void LoadValueFromUI()
     {
@@ -141,8 +142,8 @@ public class TestConfigMono : SingletonMonoBehaviour<TestConfigMono>
         unlockAllWeapons = toggleUnlockAllWeapon.isOn;
         unlockAllUlti2 = toggleUnlockUlti2.isOn;
         numberTowerCanBuy = (int)sliderNumberTowerCanBuy.value;
-        gemNumber = System.Int32.Parse(inputFieldGem.text);
-        starsNumber = System.Int32.Parse(inputFieldStar.text);
+        System.Int32.TryParse(inputFieldGem.text, out gemNumber);
+        System.Int32.TryParse(inputFieldStar.text, out starsNumber);
 
         unlockAllMaps = toggleUnlockAllMap.isOn;
         maxMapIdUnlocked = (int)sliderMaxMapIdUnlocked.value;
