@@ -125,7 +125,7 @@ namespace MainMenu
 
             for (int i = 0; i < numberOfDays - 1; i += 1)
             {
-                DailyBonusCard addedCard = Instantiate(dayZeroCard, dayZeroCard.transform.parent) as DailyBonusCard;
+                DailyBonusCard addedCard = Instantiate(dayZeroCard, dayZeroCard.transform.parent);
                 cards.Add(addedCard);
             }
 

@@ -50,7 +50,7 @@ namespace WorldMap
             mapName = WorldMapParameter.Instance.GetMapInfo(id).name;
             UserData.Instance.GetMapStatus();
             // Indexed by id, so a map status entry must exist for every button id.
-            starNumber = (int)UserData.Instance.GetMapStatus()[id];
+            starNumber = UserData.Instance.GetMapStatus()[id];
             starCountRequirement = Parameter.WorldMapParameter.Instance.GetStarCountRequirement(id);
             unlockedByMoney = Middle.UserData.Instance.HasUnlockedMap(id);
             locked = CheckLockStatus();
@@ -100,7 +100,7 @@ namespace WorldMap
 
             if (id - 1 >= 0)
             {
-                int mapStatus = (int)UserData.Instance.GetMapStatus()[id - 1];
+                int mapStatus = UserData.Instance.GetMapStatus()[id - 1];
                 if (mapStatus > 0)
                 {
                     return false;

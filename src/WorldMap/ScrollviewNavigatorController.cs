@@ -38,9 +38,9 @@ namespace WorldMap
                 springPanel = uIScrollView.gameObject.AddComponent<SpringPanel>();
                 springPanel.target = uIScrollView.transform.localPosition;
             }
-            springPanel.GetComponent<SpringPanel>().target.x += movement.x;
+            springPanel.target.x += movement.x;
             // Enabling the spring makes it animate toward the shifted target.
-            springPanel.GetComponent<SpringPanel>().enabled = true;
+            springPanel.enabled = true;
         }
     }
 }

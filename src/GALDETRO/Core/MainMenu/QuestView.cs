@@ -46,24 +46,24 @@ namespace GALDETRO.Core.MainMenu
             textRewardValue.text = string.Format("x{0}", quest.Reward);
 
             // All buttons are hidden first because pooled views are reused across quests.
-            buttonClaimed.gameObject.SetActive(false);
-            buttonCompleted.gameObject.SetActive(false);
-            buttonNotCompleted.gameObject.SetActive(false);
+            buttonClaimed.SetActive(false);
+            buttonCompleted.SetActive(false);
+            buttonNotCompleted.SetActive(false);
 
             if (quest.Completed)
             {
                 if (quest.RewardedFlag)
                 {
-                    buttonClaimed.gameObject.SetActive(true);
+                    buttonClaimed.SetActive(true);
                 }
                 else
                 {
-                    buttonCompleted.gameObject.SetActive(true);
+                    buttonCompleted.SetActive(true);
                 }
             }
             else
             {
-                buttonNotCompleted.gameObject.SetActive(true);
+                buttonNotCompleted.SetActive(true);
             }
         }
 
