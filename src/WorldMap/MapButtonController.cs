@@ -48,7 +48,6 @@ namespace WorldMap
         void SetValue()
         {
             mapName = WorldMapParameter.Instance.GetMapInfo(id).name;
-            UserData.Instance.GetMapStatus();
             // Indexed by id, so a map status entry must exist for every button id.
             starNumber = UserData.Instance.GetMapStatus()[id];
             starCountRequirement = Parameter.WorldMapParameter.Instance.GetStarCountRequirement(id);

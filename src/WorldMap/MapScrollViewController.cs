@@ -17,11 +17,10 @@ namespace WorldMap
 
         void ViewSmartMapPos()
         {
-            float MapX = listMapButton[lastMapId].transform.position.x;
-            var posX = MapX;
+            float posX = listMapButton[lastMapId].transform.position.x;
             // Clamps the scroll so content never moves past Xmin. Xmin is never assigned here, so
             // it stays 0.
-            if (MapX > Xmin)
+            if (posX > Xmin)
             {
                 posX = Xmin;
             }

@@ -63,7 +63,6 @@ namespace GALDETRO.Core.MainMenu
         private int GetNumberOfDailyQuests()
         {
             int count = 0;
-            int lastDayNumber = PlayerDataManager.Instance.DailyQuestProgress.Data.LastDayNumber;
 
             foreach (IQuest dailyQuest in ApplicationEntry.Instance.Service.DailyQuest.CurrentQuests)
             {
