@@ -19,7 +19,7 @@ namespace GALDETRO.Core.MainMenu
 
         private List<QuestView> questViews = new List<QuestView>();
 
-        public event PlayerClaimRewardHandler PlayClaimReward;
+        public event PlayerClaimRewardHandler PlayerClaimReward;
 
         public void ViewQuestsList(IQuest[] quests)
         {
@@ -52,7 +52,7 @@ namespace GALDETRO.Core.MainMenu
             if (questViews.Count == 0)
             {
                 questViews.Add(originalQuestView);
-                originalQuestView.PlayerClaimReward += QuestView_PlayClaimReward;
+                originalQuestView.PlayerClaimReward += QuestView_PlayerClaimReward;
                 return originalQuestView;
             }
             else
@@ -62,17 +62,17 @@ namespace GALDETRO.Core.MainMenu
                 // its world position.
                 clone.transform.SetParent(originalQuestView.transform.parent, false);
                 clone.transform.SetAsLastSibling();
-                clone.PlayerClaimReward += QuestView_PlayClaimReward;
+                clone.PlayerClaimReward += QuestView_PlayerClaimReward;
                 questViews.Add(clone);
                 return clone;
             }
         }
 
-        private void QuestView_PlayClaimReward(IQuest quest, int idInListView)
+        private void QuestView_PlayerClaimReward(IQuest quest, int idInListView)
         {
-            if (PlayClaimReward != null)
+            if (PlayerClaimReward != null)
             {
-                PlayClaimReward(quest, idInListView);
+                PlayerClaimReward(quest, idInListView);
             }
         }
     }

@@ -21,7 +21,7 @@ namespace GALDETRO.Core.MainMenu.HelperComponent
 
         public void Start()
         {
-            questListView.PlayClaimReward += QuestListView_PlayerClaimReward;
+            questListView.PlayerClaimReward += QuestListView_PlayerClaimReward;
         }
 
         protected void ClaimReward(IQuest quest)
