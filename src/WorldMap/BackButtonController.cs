@@ -16,7 +16,7 @@ namespace WorldMap
         /// </summary>
         public void BackToStartScreen()
         {
-            GameApplication.Instance.LoadScene("mainmenu");
+            GameApplication.Instance.LoadScene(GameApplication.MainMenuSceneName);
             SingletonMonoBehaviour<UISoundManager>.Instance.PlayBack();
 
             Singleton<PlatformEvent>.Instance.analyticCataloryName = Manager.KeyAnalytics.CATA_WMAP_BUTTON;
