@@ -142,8 +142,8 @@ public class TestConfigMono : SingletonMonoBehaviour<TestConfigMono>
         unlockAllWeapons = toggleUnlockAllWeapon.isOn;
         unlockAllUlti2 = toggleUnlockUlti2.isOn;
         numberTowerCanBuy = (int)sliderNumberTowerCanBuy.value;
-        System.Int32.TryParse(inputFieldGem.text, out gemNumber);
-        System.Int32.TryParse(inputFieldStar.text, out starsNumber);
+        int.TryParse(inputFieldGem.text, out gemNumber);
+        int.TryParse(inputFieldStar.text, out starsNumber);
 
         unlockAllMaps = toggleUnlockAllMap.isOn;
         maxMapIdUnlocked = (int)sliderMaxMapIdUnlocked.value;
